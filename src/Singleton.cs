@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Instance> {
+    public static Instance instance;
+    public bool isPersistant;
+    public virtual void Awake() {
+
+        // Only persistent singletons are kept across loads and remove duplicates.
+        if (isPersistant) {
+
+            if (instance == null) {
+                instance = this as Instance;
+            }
+            else {
+                // Destroys the duplicate object, but DontDestroyOnLoad still runs on it in the
+                // same call.
+                Destroy(gameObject);
+            }
+
+            DontDestroyOnLoad(gameObject);
+        }
+        else {
+            // Non-persistent: the most recently woken instance replaces any earlier one.
+            instance = this as Instance;
+        }   
+    }
+}
