@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Animations;
 
 /// <summary>
 /// Runs when the current clip's name equals audioName. It hides the Oersted photo, shows and
