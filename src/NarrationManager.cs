@@ -100,8 +100,8 @@ public class NarrationManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the cursor to the first clip with this name. OnCallActivity is invoked only on the
-    /// no-match path, which returns null.
+    /// Moves the cursor to the first clip with this name and invokes OnCallActivity. With no match
+    /// the cursor stays, null is returned, and no event fires.
     /// </summary>
     public Dialog getDialogWithName(string audioname)
     {
@@ -110,11 +110,11 @@ public class NarrationManager : MonoBehaviour
             if (narrationDialogs[i].audioClip.name.Equals(audioname))
             {
                 currentDialogIndex = i;
+                OnCallActivity.Invoke();
                 return narrationDialogs[i];
             }
         }
 
-        OnCallActivity.Invoke();
         return null;
     }
 
