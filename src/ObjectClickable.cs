@@ -170,7 +170,7 @@ public class ObjectClickable : MonoBehaviour {
   }
 
   /// <summary>
-  /// Returns this orbital to its empty state; isHint3Shown is left set.
+  /// Returns this orbital to its empty state, its hints included.
   /// </summary>
   public void ResetOrbitals() {
     clickCount = 0;
@@ -192,6 +192,7 @@ public class ObjectClickable : MonoBehaviour {
 
     isHint1Shown = false;
     isHint2Shown = false;
+    isHint3Shown = false;
 
     if (GetComponent<OrbitalProperties>().isScale) {
       GetComponent<OrbitalProperties>().scaleToMin = true;

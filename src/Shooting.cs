@@ -125,9 +125,8 @@ public class Shooting : MonoBehaviour {
     {
         OnLoadBullet();
         isLoaded = true;
-        // shootCount is at least 1 after any shot, so this only runs when loading before any shot
-        // was fired.
-        if (shootCount < 1)
+        // Once every case is spent, the bullet is hidden.
+        if (shootCount >= electronCount)
         {
             OnBulletCaseEmpty();
         }

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SceneBuilder;
 
 public class ControllerHelpTests {
 
@@ -14,14 +15,14 @@ public class ControllerHelpTests {
     List<LineRenderLoad> lines;
 
     ControllerHelp Tutorial() {
-        NarrationManager manager = Lab.Narration("ControllerHelp.json");
-        var help = Scene.Make<ControllerHelp>(active: false);
+        NarrationManager manager = Narration("ControllerHelp.json");
+        var help = Make<ControllerHelp>(active: false);
         help.audioName = new List<string> { "ch_controller", "ch_touchpad", "ch_trigger", "ch_back" };
-        images = Enumerable.Range(0, 4).Select(i => Scene.Make<Image>("Button" + i)).ToList();
+        images = Enumerable.Range(0, 4).Select(i => Make<Image>("Button" + i)).ToList();
         looks = new List<Sprite> { new Sprite(), new Sprite() };
         textures = Enumerable.Range(0, 5).Select(i => (Texture)new Texture2D()).ToList();
         lines = Enumerable.Range(0, 4).Select(i => {
-            var line = Scene.Make<LineRenderLoad>("Guide" + i, active: false);
+            var line = Make<LineRenderLoad>("Guide" + i, active: false);
             line.Add<LineRenderer>();
             line.startPoint = new GameObject("Start").transform;
             line.midPoint = new GameObject("Mid").transform;
@@ -35,7 +36,7 @@ public class ControllerHelpTests {
         Host.Set(help, "lineRenderLoad", lines);
         help.HandObj = new GameObject("Hand").transform;
         help.HandObj.gameObject.SetActive(false);
-        help.controllerObj = Scene.Make<MeshRenderer>("Controller").transform;
+        help.controllerObj = Make<MeshRenderer>("Controller").transform;
         help.Annotations = new GameObject("Annotations");
         help.Annotations.SetActive(false);
         manager.OnCallActivity.AddListener(help.OnCheckActivity);

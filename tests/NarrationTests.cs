@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static SceneBuilder;
 
 public class NarrationTests {
 
@@ -13,7 +14,7 @@ public class NarrationTests {
     [Fact]
     public void NarrationDataMovesItsCursorAndCallsTheActivity() {
         Host.Reset();
-        NarrationManager manager = Lab.Narration("PeriodicTable.json");
+        NarrationManager manager = Narration("PeriodicTable.json");
         int calls = 0;
         manager.OnCallActivity.AddListener(() => calls++);
 
@@ -36,7 +37,7 @@ public class NarrationTests {
     [Fact]
     public void PastTheLastLineTheNarrationHasEnded() {
         Host.Reset();
-        NarrationManager manager = Lab.Narration("PeriodicTable.json");
+        NarrationManager manager = Narration("PeriodicTable.json");
         manager.SetCurDialogIndex(6);
 
         Assert.Null(manager.geNextDialog());
@@ -50,7 +51,7 @@ public class NarrationTests {
     public void RoboSpeaksEachLineInTurnAndThenGoesToTheNextSequence() {
         Host.Reset();
         SequenceMgr sequences = Lab.Sequences(2, 0);
-        Robo robo = Lab.Narration("PeriodicTable.json").robo;
+        Robo robo = Narration("PeriodicTable.json").robo;
         Host.Run(1.9f);
         Assert.Null(robo.roboVoice.clip);
         Assert.Same(robo.DefaultMouthTexture, robo.mouthObj.GetComponent<Renderer>().sharedMaterial.mainTexture);
@@ -79,7 +80,7 @@ public class NarrationTests {
     [Fact]
     public void PauseStopsTypingAndVoiceAndPlayResumes() {
         Host.Reset();
-        Robo robo = Lab.Narration("PeriodicTable.json").robo;
+        Robo robo = Narration("PeriodicTable.json").robo;
         Host.Run(2.3f);
         robo.OnPlayPause();
         Host.Run(0.1f);
@@ -98,7 +99,7 @@ public class NarrationTests {
     [Fact]
     public void NotContinuousALineEndsWithThePlayButtonInStateZero() {
         Host.Reset();
-        Robo robo = Lab.Narration("PeriodicTable.json", continuous: false).robo;
+        Robo robo = Narration("PeriodicTable.json", continuous: false).robo;
         UIButtton play = robo.playUIButton;
         Image image = play.GetComponent<Image>();
         Host.Run(2.1f);
@@ -120,7 +121,7 @@ public class NarrationTests {
     [Fact]
     public void RoboLaserScrollsAndItsPanelsShowAndHide() {
         Host.Reset();
-        Robo robo = Lab.Narration("PeriodicTable.json", navigation: false).robo;
+        Robo robo = Narration("PeriodicTable.json", navigation: false).robo;
         Assert.Equal(Vector3.zero, ((Transform)Field(robo, "NavigationBtnGroup")).localScale);
         var laser = (GameObject)Field(robo, "laser");
         Assert.False(laser.activeSelf);
@@ -142,7 +143,7 @@ public class NarrationTests {
     [Fact]
     public void PlayButtonShowsEachPointerStateAndFlipsOnRelease() {
         Host.Reset();
-        UIButtton button = Lab.PlayButton();
+        UIButtton button = PlayButton();
         Image image = button.GetComponent<Image>();
         int clicks = 0;
         button.OnClick.AddListener(() => clicks++);
@@ -166,8 +167,8 @@ public class NarrationTests {
     [Fact]
     public void BackgroundMusicDipsWhileTheRobotSpeaks() {
         Host.Reset();
-        Lab.Narration("PeriodicTable.json");
-        var music = Scene.Make<BackGroundMusicController>(active: false);
+        Narration("PeriodicTable.json");
+        var music = Make<BackGroundMusicController>(active: false);
         music.bgAudio = music.Add<AudioSource>();
         music.gameObject.SetActive(true);
 
