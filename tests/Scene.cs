@@ -8,9 +8,10 @@ using static SceneBuilder;
 static class Lab {
 
     /// <summary>
-    /// The persistent SequenceMgr with its DebugLogger; sequence i loads scene i + 1 additively.
+    /// The persistent SequenceMgr with its DebugLogger; sequence i loads scene i + 1, additively but for
+    /// the full one.
     /// </summary>
-    public static SequenceMgr Sequences(int count, int start) {
+    public static SequenceMgr Sequences(int count, int start, int full = -1) {
         var logger = Make<DebugLogger>("DebugLog", active: false);
         logger.debugText = Make<Text>("DebugText", logger);
         logger.Add<Canvas>();
@@ -19,9 +20,23 @@ static class Lab {
         sequences.isPersistant = true;
         sequences.startScequenceNo = start;
         for (int i = 0; i < count; i++) {
-            sequences.sequenceList.Add(new SequenceData { sequenceNo = i, sceneBuildNo = i + 1 });
+            sequences.sequenceList.Add(new SequenceData { sequenceNo = i, sceneBuildNo = i + 1, isFullScene = i == full });
         }
         sequences.gameObject.SetActive(true);
         return sequences;
     }
+
+    /// <summary>
+    /// LabManager with its two wall photos, shown, and the wall's Animator.
+    /// </summary>
+    public static LabManager Photos() {
+        var lab = Make<LabManager>(active: false);
+        Host.Set(lab, "wallPhotoOersted", new GameObject("Oersted photo"));
+        Host.Set(lab, "wallPhotoFaraday", new GameObject("Faraday photo"));
+        Host.Set(lab, "wallAnimator", lab.Add<Animator>());
+        lab.gameObject.SetActive(true);
+        return lab;
+    }
+
+    public static GameObject Photo(LabManager lab, string field) => (GameObject)typeof(LabManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lab);
 }
