@@ -17,17 +17,16 @@ public class AdvancedMerge : MonoBehaviour {
   }
 
   /// <summary>
-  /// Builds noOfRaw by noOfColumn spheres under this object; each sits at (i+j, 0, i+j), so cells
-  /// with equal i+j share one position.
+  /// Builds noOfRaw by noOfColumn spheres under this object; cell (i, j) sits at (i, 0, j).
   /// </summary>
   public void CombineGameObjects() {
     for (int i = 0; i < noOfRaw; i++) {
       for (int j = 0; j < noOfColumn;) {
-        Vector3 _pos = new Vector3(i + j, 0, i + j);
+        Vector3 _pos = new Vector3(i, 0, j);
 
-        // CreatePrimitive already adds one sphere to the scene, and Instantiate copies it, so each
-        // pass leaves two spheres.
-        GameObject gold = (GameObject)Instantiate(GameObject.CreatePrimitive(PrimitiveType.Sphere), _pos, Quaternion.identity);
+        // CreatePrimitive adds the cell's one sphere to the scene.
+        GameObject gold = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+        gold.transform.position = _pos;
         gold.transform.SetParent(transform);
 
         j++;
