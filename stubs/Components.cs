@@ -22,7 +22,6 @@ namespace UnityEngine {
 
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public Vector2 mainTextureOffset { get => properties.TryGetValue("_MainTex_ST", out object v) ? (Vector2)v : Vector2.zero; set => properties["_MainTex_ST"] = value; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 
         public void SetTexture(string name, Texture value) => properties[name] = value;
         public Texture GetTexture(string name) => properties.TryGetValue(name, out object v) ? (Texture)v : null;
@@ -56,9 +55,8 @@ namespace UnityEngine {
     public class MeshRenderer : Renderer { }
 
     public class LineRenderer : Renderer {
-        private Vector3[] positions = new Vector3[3];
+        private readonly Vector3[] positions = new Vector3[3];
 
-        public int positionCount { get => positions.Length; set => Array.Resize(ref positions, value); }
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public Vector3 GetPosition(int index) => positions[index];
     }

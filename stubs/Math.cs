@@ -29,7 +29,6 @@ namespace UnityEngine {
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
-        public static Vector3 up => new Vector3(0, 1, 0);
 
         public float magnitude => N.Length();
         public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
@@ -39,14 +38,11 @@ namespace UnityEngine {
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => From(a.N + b.N);
         public static Vector3 operator -(Vector3 a, Vector3 b) => From(a.N - b.N);
-        public static Vector3 operator -(Vector3 a) => From(-a.N);
         public static Vector3 operator *(Vector3 a, float d) => From(a.N * d);
-        public static Vector3 operator *(float d, Vector3 a) => From(a.N * d);
         public static Vector3 operator /(Vector3 a, float d) => From(a.N / d);
         public static Vector3 Scale(Vector3 a, Vector3 b) => From(a.N * b.N);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => From(Num.Vector3.Lerp(a.N, b.N, Math.Clamp(t, 0f, 1f)));
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
         // The inverse of Scale; a zero scale gives zero.
         internal static Vector3 Unscale(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
@@ -122,6 +118,5 @@ namespace UnityEngine {
     public static class Random {
         private static readonly System.Random source = new System.Random();
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)source.NextDouble() * (maxInclusive - minInclusive);
     }
 }

@@ -10,8 +10,6 @@ namespace UnityEngine.SceneManagement {
 
     public struct Scene {
         public int buildIndex { get; internal set; }
-        public string name => "Scene " + buildIndex;
-        public bool isLoaded => SceneManager.loaded.Contains(this);
     }
 
     public static class SceneManager {
