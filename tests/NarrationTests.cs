@@ -70,7 +70,7 @@ public class NarrationTests {
         Assert.Equal(0, sequences.curSequenceNo);
 
         NarrationManager.Instance.SetCurDialogIndex(6);
-        robo.OnCurrentDialog();
+        Host.PressKey(KeyCode.Space);
         Host.Run(5f);
         Assert.Equal(0, sequences.curSequenceNo);
         Host.Run(2f);
@@ -116,6 +116,10 @@ public class NarrationTests {
         Host.Run(1f);
         Assert.Same(play.spriteState[0].disabledSprite, image.sprite);
         Assert.Equal("pt_elements", NarrationManager.Instance.getCurrentAudioName());
+
+        robo.OnPreviousDialog();
+        Assert.Equal("pt_welcome", Clip(robo));
+        Assert.Same(play.spriteState[1].disabledSprite, image.sprite);
     }
 
     [Fact]

@@ -119,6 +119,10 @@ public class PeriodicTableTests {
         Assert.False(scene.controller.electronConfigurationHint.activeSelf);
         Press(KeyCode.X);
         Assert.False(scene.controller.interactOrbitals.activeSelf || scene.table.learnOrbitals.activeSelf || bullet.activeInHierarchy);
+        Press(KeyCode.S);
+        Assert.True(bullet.activeSelf && bullet.GetComponent<MeshRenderer>().enabled);
+        Press(KeyCode.R);
+        Assert.False(bullet.activeSelf);
 
         scene.controller.gameObject.SetActive(false);
         Assert.True(scene.physicsLab.transform.GetChild(0).gameObject.activeSelf);
