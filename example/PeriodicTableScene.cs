@@ -154,6 +154,15 @@ public class PeriodicTableScene {
         narration.OnCallActivity.AddListener(chemistry.OnCheckActivity);
     }
 
+    /// <summary>
+    /// Points the laser at the orbital and clicks it: pointer enter, click, exit.
+    /// </summary>
+    public static void Click(ObjectClickable orbital) {
+        orbital.OnPointerEnter();
+        orbital.OnPointerClick();
+        orbital.OnPointerExit();
+    }
+
     // The nucleus's protons or neutrons, hidden and held until an element is learned.
     static AttractorList Particles(string name, int count, Nucleus nucleus) {
         var list = Make<AttractorList>(name + "s", nucleus);

@@ -27,9 +27,7 @@ public static class Program {
                 scene.table.OnElementSelected(atomicNumber);
             }
             else if (words[0] == "click" && words.Length > 1 && scene.orbitals.TryGetValue(words[1], out ObjectClickable orbital)) {
-                orbital.OnPointerEnter();
-                orbital.OnPointerClick();
-                orbital.OnPointerExit();
+                PeriodicTableScene.Click(orbital);
             }
             else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], out float seconds)) {
                 Host.Run(seconds);

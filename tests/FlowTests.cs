@@ -97,12 +97,12 @@ public class FlowTests {
         Host.PressKey(KeyCode.Space);
         Host.Frame();
         Assert.Equal(2, sequences.curSequenceNo);
-        Assert.False(Lab.Photo(lab, "wallPhotoOersted").activeSelf);
+        Assert.False(Lab.Field<GameObject>(lab, "wallPhotoOersted").activeSelf);
         lab.ShowHideOerstedPhoto(true);
         Host.PressKey(KeyCode.N);
         Host.Frame();
         Assert.Equal(2, sequences.curSequenceNo);
-        Assert.True(Lab.Photo(lab, "wallPhotoOersted").activeSelf);
+        Assert.True(Lab.Field<GameObject>(lab, "wallPhotoOersted").activeSelf);
     }
 
     [Fact]

@@ -9,8 +9,6 @@ public class NarrationTests {
 
     static string Clip(Robo robo) => robo.roboVoice.clip.name;
 
-    static object Field(Robo robo, string name) => typeof(Robo).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(robo);
-
     [Fact]
     public void NarrationDataMovesItsCursorAndCallsTheActivity() {
         Host.Reset();
@@ -126,8 +124,8 @@ public class NarrationTests {
     public void RoboLaserScrollsAndItsPanelsShowAndHide() {
         Host.Reset();
         Robo robo = Narration("PeriodicTable.json", navigation: false).robo;
-        Assert.Equal(Vector3.zero, ((Transform)Field(robo, "NavigationBtnGroup")).localScale);
-        var laser = (GameObject)Field(robo, "laser");
+        Assert.Equal(Vector3.zero, Lab.Field<Transform>(robo, "NavigationBtnGroup").localScale);
+        var laser = Lab.Field<GameObject>(robo, "laser");
         Assert.False(laser.activeSelf);
 
         robo.LaserOn();

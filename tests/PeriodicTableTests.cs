@@ -24,10 +24,7 @@ public class PeriodicTableTests {
     // Each orbital is clicked as the laser would, and the bullet and the copy land.
     static void Click(PeriodicTableScene scene, params string[] names) {
         foreach (string name in names) {
-            ObjectClickable orbital = scene.orbitals[name];
-            orbital.OnPointerEnter();
-            orbital.OnPointerClick();
-            orbital.OnPointerExit();
+            PeriodicTableScene.Click(scene.orbitals[name]);
             Host.Run(2.1f);
         }
     }

@@ -23,7 +23,7 @@ public class PhysicsLabTests {
         SequenceMgr sequences = Lab.Sequences(2, 0);
         Host.Frame();
         Animator wall = lab.GetComponent<Animator>();
-        GameObject oersted = Lab.Photo(lab, "wallPhotoOersted"), faraday = Lab.Photo(lab, "wallPhotoFaraday");
+        GameObject oersted = Lab.Field<GameObject>(lab, "wallPhotoOersted"), faraday = Lab.Field<GameObject>(lab, "wallPhotoFaraday");
 
         lab.ShowHideOerstedPhoto(true);
         Assert.True(oersted.activeSelf);
@@ -56,14 +56,14 @@ public class PhysicsLabTests {
 
         Host.Run(2.1f);
         Assert.Equal("pl_oersted_intro", narration.getCurrentAudioName());
-        Assert.False(Lab.Photo(lab, "wallPhotoOersted").activeSelf);
+        Assert.False(Lab.Field<GameObject>(lab, "wallPhotoOersted").activeSelf);
         Assert.True(narration.robo.isContinuousPlayable);
         Assert.False(experiment.wall.activeSelf);
 
         lab.ShowHideOerstedPhoto(true);
         Host.Run(3.8f);
         Assert.Equal("pl_oersted", narration.getCurrentAudioName());
-        Assert.False(Lab.Photo(lab, "wallPhotoOersted").activeSelf);
+        Assert.False(Lab.Field<GameObject>(lab, "wallPhotoOersted").activeSelf);
         Assert.True(experiment.wall.activeSelf && experiment.wall.GetComponent<Animator>().GetBool("isShow"));
         Assert.False(experiment.wall2.activeSelf);
         Assert.True(experiment.particles.activeSelf);

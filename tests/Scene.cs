@@ -38,5 +38,8 @@ static class Lab {
         return lab;
     }
 
-    public static GameObject Photo(LabManager lab, string field) => (GameObject)typeof(LabManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lab);
+    /// <summary>
+    /// A private [SerializeField] field's value, as the Inspector shows it.
+    /// </summary>
+    public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
 }
