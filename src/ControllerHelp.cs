@@ -174,7 +174,7 @@ public class ControllerHelp : MonoBehaviour
         isPressed = false;
 
         curAudioIndex++;
-        if (curAudioIndex <= audioName.Count - 1)
+        if (curAudioIndex <= audioName.Count)
         {
             InputActionDown(curAudioIndex - 1);
         }

@@ -190,8 +190,8 @@ public class Robo : MonoBehaviour {
             yield return new WaitForSeconds(0.055f);
         }
 
-        // Control the sentence Display
-        while (roboVoice.isPlaying) {
+        // Control the sentence Display: a paused voice is not playing, so a pause waits here too
+        while (roboVoice.isPlaying || isPaused) {
             yield return null;
         }
 
@@ -221,9 +221,10 @@ public class Robo : MonoBehaviour {
 
     // Call play button
     public void OnPreviousDialog() {
-        Dialog dialog = NarrationManager.Instance.getPreviousDialog();
-        // Cleared even when no dialog is returned.
+        // Cleared before the cursor moves, so an activity started by OnCallActivity waits for this
+        // line; cleared even when no dialog is returned.
         isDialogEnd = false;
+        Dialog dialog = NarrationManager.Instance.getPreviousDialog();
 
         // If more dialogues available in the list
         if (dialog != null) {
@@ -243,8 +244,8 @@ public class Robo : MonoBehaviour {
         // Only this entry point guards against a missing NarrationManager; the others dereference
         // it directly.
         if (NarrationManager.Instance != null) {
-            Dialog dialog = NarrationManager.Instance.getCurrentDialog();
             isDialogEnd   = false;
+            Dialog dialog = NarrationManager.Instance.getCurrentDialog();
 
             if (dialog != null) {
                 PlayDialog(dialog);
@@ -253,8 +254,8 @@ public class Robo : MonoBehaviour {
     }
     // Call play button
     public void OnNextDialog() {
-        Dialog dialog = NarrationManager.Instance.geNextDialog();
         isDialogEnd   = false; 
+        Dialog dialog = NarrationManager.Instance.geNextDialog();
 
         // If more dialogues available in the list
         if (dialog != null) {
@@ -284,8 +285,8 @@ public class Robo : MonoBehaviour {
     /// </summary>
     /// <param name="audioName">string Name of the audio clip</param>
     public void OnPlayDialog(string audioName) {
-        Dialog dialog = NarrationManager.Instance.getDialogWithName(audioName);
         isDialogEnd   = false;
+        Dialog dialog = NarrationManager.Instance.getDialogWithName(audioName);
 
         // If more dialogues available in the list
         if (dialog != null) {

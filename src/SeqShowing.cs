@@ -20,19 +20,20 @@ public class SeqShowing : MonoBehaviour
 
     public void OnCheckActivity()
     {
-        // Every non-matching name runs the else branch, so the last entry in the loop decides the
-        // continuous-play setting.
+        // Only a line that matches none of the names is played on continuously.
+        bool isMatched = false;
         for (int i = 0; i < audioNames.Count; i++)
         {
             if (audioNames[i].Equals(NarrationManager.Instance.getCurrentAudioName()))
             {
+                isMatched = true;
                 StartCoroutine(StartActivity(i));
             }
-            else
-            {
-                LabManager.Instance.ShowHideOerstedPhoto(false);
-                NarrationManager.Instance.robo.SetContinuousePlayable(true);
-            }
+        }
+        if (!isMatched)
+        {
+            LabManager.Instance.ShowHideOerstedPhoto(false);
+            NarrationManager.Instance.robo.SetContinuousePlayable(true);
         }
         
     }

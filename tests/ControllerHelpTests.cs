@@ -80,6 +80,14 @@ public class ControllerHelpTests {
         Host.Run(0.6f);
         Assert.Equal("ch_trigger", NarrationManager.Instance.getCurrentAudioName());
         AssertStep(help, 2, true);
+
+        // A press during the line completes the step only after the line; the last step lights too.
+        OVRInput.Press(OVRInput.Button.PrimaryIndexTrigger);
+        Host.Run(1.7f);
+        Assert.Equal("ch_trigger", NarrationManager.Instance.getCurrentAudioName());
+        Host.Run(1f);
+        Assert.Equal("ch_back", NarrationManager.Instance.getCurrentAudioName());
+        AssertStep(help, 3, true);
     }
 
     [Fact]

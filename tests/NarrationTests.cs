@@ -92,6 +92,15 @@ public class NarrationTests {
         Host.Run(0.2f);
         Assert.True(robo.roboVoice.isPlaying);
         Assert.True(robo.displayText.text.Length > typed.Length);
+
+        // Paused once typed, while the voice still plays, the line waits.
+        NarrationManager.Instance.narrationDialogs[1].displayMessage = "Hi";
+        robo.OnNextDialog();
+        Host.Run(0.5f);
+        robo.OnPlayPause();
+        Host.Run(3f);
+        Assert.Equal("pt_elements", Clip(robo));
+        Assert.True(robo.isPaused);
     }
 
     [Fact]

@@ -127,7 +127,7 @@ public class PhysicsLabTests {
         Host.Run(2.1f);
         Assert.True(pictures.seqImageUI.activeSelf);
         Assert.Same(pictures.seqImages[0], Shown());
-        Host.Run(3f);
+        Host.Run(2.5f);
         Assert.Equal("pl_seq_field", narration.getCurrentAudioName());
         Assert.Same(pictures.seqImages[1], Shown());
 
