@@ -76,7 +76,6 @@ public class ObjectClickable : MonoBehaviour {
         // An orbital with no electrons for this element counts as wrong even when matched.
         if (GetComponent<OrbitalProperties>().totalelectronCount > 0) {
 
-          clickCount++;
           PeriodicTableInteraction.instance.shooting.Shooter(transform);
         }
         else {
@@ -89,8 +88,8 @@ public class ObjectClickable : MonoBehaviour {
       }
       else {
         PeriodicTableInteraction.instance.PlayAudioWithoutNarration(PeriodicTableInteraction.instance.wrong);
-        // Hint order on wrong picks: first hint unless the orbital is 1s or already clicked,
-        // second after one click, then a final hint once.
+        // Hint order on wrong picks: first hint unless the orbital is 1s or already holds an
+        // electron, second after one placed electron, then a final hint once.
         if (!isHint1Shown && !GetComponent<OrbitalProperties>().shellName.Equals("1s") && clickCount == 0) {
           PeriodicTableInteraction.instance.HintCard[0].SetActive(true);
           PeriodicTableInteraction.instance.HintCard[1].SetActive(false);
@@ -139,7 +138,9 @@ public class ObjectClickable : MonoBehaviour {
       OneElectron[i].GetComponent<MeshRenderer>().enabled = true;
     }
 
-    // The paired electron meshes show only after a second placement here.
+    // clickCount counts the electrons placed here; the paired electron meshes show only after a
+    // second placement.
+    clickCount++;
     if (clickCount == 2) {
       for (int i = 0; i < TwoElectron.Count; i++) {
         TwoElectron[i].GetComponent<MeshRenderer>().enabled = true;

@@ -30,10 +30,11 @@ public class PeriodicTableInteraction : Singleton<PeriodicTableInteraction> {
 
   /// <summary>
   /// Called by an element's button on the table: writes the element's configuration and readies one
-  /// bullet per electron and its nucleus.
+  /// bullet per electron and its nucleus. A number with no element changes nothing.
   /// </summary>
   public void OnElementSelected(int _atomicNumber) {
     ElementData element = FindObjectOfType<PeriodDataReader>().GetElementData(_atomicNumber);
+    if (element == null) return;
     atomicNumber = _atomicNumber;
 
     ElectronOrbitManager.instance.elememtName.text = element.name;

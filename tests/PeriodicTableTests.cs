@@ -63,6 +63,10 @@ public class PeriodicTableTests {
         Assert.Equal(8, scene.table.protonAttractorList.count);
         Assert.Equal(8, scene.table.neutronAttractorList.count);
         Assert.True(scene.table.learnOrbitals.activeSelf);
+
+        scene.table.OnElementSelected(21);
+        Assert.Equal(8, scene.table.atomicNumber);
+        Assert.Equal("Oxygen", manager.elememtName.text);
     }
 
     [Fact]
@@ -83,12 +87,14 @@ public class PeriodicTableTests {
         Assert.Same(scene.table.gazed, first.gazeMat[0].sharedMaterial);
         first.OnPointerClick();
         Host.Run(0.5f);
+        first.OnPointerClick();
         GameObject bullet = scene.shooting._bulletObj;
         Assert.InRange(Vector3.Distance(bullet.transform.position, first.transform.position), 0.5f, 5f);
         Assert.True(bullet.GetComponent<Bullet>().trailParticles.activeSelf);
         Host.Run(0.6f);
         Assert.False(bullet.GetComponent<Bullet>().trailParticles.activeSelf);
         Assert.True(ElectronsShown(first));
+        Assert.False(first.TwoElectron[0].GetComponent<MeshRenderer>().enabled);
         Assert.Equal("↑1s1", Label(first));
         Assert.Equal(5, scene.table.remainingElectrons);
         Assert.Equal(5, scene.shooting.bulletCaseList.Count(c => c.transform.GetChild(0).gameObject.activeSelf));
