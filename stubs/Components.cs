@@ -98,18 +98,33 @@ namespace UnityEngine {
     }
 
     /// <summary>
-    /// Plays nothing, but isPlaying stays true for the clip's length of game time.
+    /// Plays nothing, but isPlaying stays true for the clip's length of game time. Play after Pause
+    /// resumes what was left; setting the clip stops it, as in Unity.
     /// </summary>
     public class AudioSource : Behaviour {
-        public AudioClip clip;
+        private AudioClip playedClip;
         public float volume = 1f;
         [NonSerialized] private float endTime = -1f;
+        [NonSerialized] private float pausedTimeLeft;
+
+        public AudioClip clip { get => playedClip; set { playedClip = value; Stop(); } }
 
         public bool isPlaying => clip != null && Time.time < endTime;
 
-        public void Play() => endTime = clip == null ? -1f : Time.time + clip.length;
-        public void Stop() => endTime = -1f;
-        public void Pause() => endTime = -1f;
+        public void Play() {
+            endTime = clip == null ? -1f : Time.time + (pausedTimeLeft > 0f ? pausedTimeLeft : clip.length);
+            pausedTimeLeft = 0f;
+        }
+
+        public void Stop() {
+            endTime = -1f;
+            pausedTimeLeft = 0f;
+        }
+
+        public void Pause() {
+            if (isPlaying) pausedTimeLeft = endTime - Time.time;
+            endTime = -1f;
+        }
     }
 
     public class Animator : Behaviour {

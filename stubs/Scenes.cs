@@ -53,9 +53,18 @@ namespace UnityEngine.SceneManagement {
             return new AsyncOperation();
         }
 
+        /// <summary>
+        /// Refuses, as Unity does, to unload the last loaded scene: an error is logged and null returned.
+        /// </summary>
         public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) {
-            Scene scene = loaded.FirstOrDefault(s => s.buildIndex == sceneBuildIndex);
-            if (!loaded.Remove(scene)) return null;
+            int index = loaded.FindIndex(s => s.buildIndex == sceneBuildIndex);
+            if (index < 0) return null;
+            if (loaded.Count == 1) {
+                Debug.LogError("Unloading the last loaded scene " + sceneBuildIndex + " is not supported.");
+                return null;
+            }
+            Scene scene = loaded[index];
+            loaded.RemoveAt(index);
             foreach (GameObject go in GameObject.all.Where(go => go.transform.parent == null && go.scene.buildIndex == sceneBuildIndex && !go.persistent).ToArray()) {
                 Object.Destroy(go);
             }

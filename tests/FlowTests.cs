@@ -66,7 +66,7 @@ public class FlowTests {
         sequences.OnNextSequence();
         sequences.OnNextSequence();
         Assert.Equal(3, sequences.curSequenceNo);
-        Assert.Equal(new[] { 4 }, Loaded());
+        Assert.Equal(new[] { 3, 4 }, Loaded());
         string log = DebugLogger.instance.debugText.text;
         Assert.Contains("Entering Scene : 0", log);
         Assert.Contains("Exting Scene : 2\nEntering Scene : 3", log);
