@@ -23,21 +23,32 @@ public static class Program {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             output.WriteLine("> " + line.Trim());
-            if (int.TryParse(words[0], out int atomicNumber)) {
-                scene.table.OnElementSelected(atomicNumber);
+            try {
+                if (int.TryParse(words[0], out int atomicNumber)) {
+                    scene.table.OnElementSelected(atomicNumber);
+                }
+                else if (words[0] == "click" && words.Length > 1 && scene.orbitals.TryGetValue(words[1], out ObjectClickable orbital)) {
+                    // The laser hits nothing where the orbital is not shown.
+                    if (!orbital.gameObject.activeInHierarchy) {
+                        output.WriteLine("nothing hit: " + words[1] + " is not shown");
+                        continue;
+                    }
+                    PeriodicTableScene.Click(orbital);
+                }
+                else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], out float seconds)) {
+                    Host.Run(seconds);
+                }
+                else if (Enum.TryParse(words[0], out KeyCode key)) {
+                    Host.PressKey(key);
+                }
+                else {
+                    output.WriteLine("unknown command");
+                    continue;
+                }
             }
-            else if (words[0] == "click" && words.Length > 1 && scene.orbitals.TryGetValue(words[1], out ObjectClickable orbital)) {
-                PeriodicTableScene.Click(orbital);
-            }
-            else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], out float seconds)) {
-                Host.Run(seconds);
-            }
-            else if (Enum.TryParse(words[0], out KeyCode key)) {
-                Host.PressKey(key);
-            }
-            else {
-                output.WriteLine("unknown command");
-                continue;
+            catch (Exception e) {
+                // As Unity does with an event's callback: the exception is logged and the program goes on.
+                Debug.LogException(e);
             }
             // Runs until the bullet and the orbital copies have landed.
             Host.Frame();

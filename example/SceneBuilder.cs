@@ -22,7 +22,8 @@ public static class SceneBuilder {
     public static T Add<T>(this Component c) where T : Component => c.gameObject.AddComponent<T>();
 
     public static GameObject Child(string name, Component parent, bool active = true) {
-        GameObject go = Make<Transform>(name, parent).gameObject;
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
         go.SetActive(active);
         return go;
     }
