@@ -60,8 +60,8 @@ public class ElectronOrbitManager : MonoBehaviour {
   }
 
   /// <summary>
-  /// Each configuration entry is read by character: [1] is the subshell letter and [2] a
-  /// single-digit count, so "2p6" gives p and 6.
+  /// Each configuration entry is read by character: [1] is the subshell letter and the rest the
+  /// count, so "2p6" gives p and 6, and "3d10" gives d and 10.
   /// </summary>
   public void MaxElectronsInEachShell(ElementData _curElementData) {
     index = 0;
@@ -94,19 +94,19 @@ public class ElectronOrbitManager : MonoBehaviour {
     for (int i = 0; i < _curElementData.electron_configuration.Count; i++) {
 
       if (_curElementData.electron_configuration[i][1].ToString() == "s") {
-        sOrbitalsVal.Add(_curElementData.electron_configuration[i][2].ToString());
+        sOrbitalsVal.Add(_curElementData.electron_configuration[i].Substring(2));
       }
 
       if (_curElementData.electron_configuration[i][1].ToString() == "p") {
-        pOrbitalsVal.Add(_curElementData.electron_configuration[i][2].ToString());
+        pOrbitalsVal.Add(_curElementData.electron_configuration[i].Substring(2));
       }
 
       if (_curElementData.electron_configuration[i][1].ToString() == "d") {
-        dOrbitalsVal.Add(_curElementData.electron_configuration[i][2].ToString());
+        dOrbitalsVal.Add(_curElementData.electron_configuration[i].Substring(2));
       }
 
       if (_curElementData.electron_configuration[i][1].ToString() == "f") {
-        fOrbitalsVal.Add(_curElementData.electron_configuration[i][2].ToString());
+        fOrbitalsVal.Add(_curElementData.electron_configuration[i].Substring(2));
       }
 
     }
@@ -151,9 +151,9 @@ public class ElectronOrbitManager : MonoBehaviour {
     }
 
 
-    // Each d subshell cycles over boxes 0 to 4, then wraps to i.
+    // Each d subshell owns five boxes from i*5, like the p subshells' three.
     for (int i = 0; i < dOrbitalsVal.Count; i++) {
-      int _index = 0;
+      int _index = i * 5;
       for (int j = 0; j < int.Parse(dOrbitalsVal[i]); j++) {
         if (dOrbitals[_index].text == "↑") {
           dOrbitals[_index].text = "↑↓";
@@ -162,8 +162,8 @@ public class ElectronOrbitManager : MonoBehaviour {
           dOrbitals[_index].text = "↑";
         }
         _index++;
-        if (_index >= 5) {
-          _index = i;
+        if (_index >= ((i + 1) * 5)) {
+          _index = i * 5;
         }
       }
     }

@@ -67,6 +67,11 @@ public class PeriodicTableTests {
         scene.table.OnElementSelected(21);
         Assert.Equal(8, scene.table.atomicNumber);
         Assert.Equal("Oxygen", manager.elememtName.text);
+
+        // Ten electrons count as ten, and a second d subshell fills its own five boxes.
+        manager.dOrbitals = Enumerable.Range(0, 10).Select(i => Make<Text>()).ToList();
+        manager.MaxElectronsInEachShell(new ElementData { electron_configuration = new[] { "1s2", "3d10", "4d2" }.ToList() });
+        Assert.Equal("↑↓ ↑↓ ↑↓ ↑↓ ↑↓ ↑ ↑   ", string.Join(" ", manager.dOrbitals.Select(t => t.text)));
     }
 
     [Fact]
