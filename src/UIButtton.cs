@@ -28,6 +28,7 @@ public class UIButtton : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
     [SerializeField]
     private bool isToggleActive;
     private int  toggleIndex;
+    private bool isPointerInside;
 
     #region UNITY
     // Use this for initialization
@@ -51,10 +52,12 @@ public class UIButtton : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
     public void OnPointerEnter(PointerEventData eventData) {
         // spriteState is indexed by toggleIndex (0 or 1); each set supplies highlighted, pressed
         // and disabled sprites.
+        isPointerInside       = true;
         targetGraphics.sprite = spriteState[toggleIndex].highlightedSprite;
     }
 
     public void OnPointerExit(PointerEventData eventData) {
+        isPointerInside       = false;
         targetGraphics.sprite = spriteState[toggleIndex].disabledSprite;
     }
     
@@ -63,13 +66,13 @@ public class UIButtton : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
     }
     public void OnPointerUp(PointerEventData eventData) {       
 
-        if (isToggle) {
+        if (isToggle && isPointerInside) {
             // The index flips on release rather than on click, so the highlight shown right after
-            // shows the new state.
+            // shows the new state; a release off the button fires no click and flips nothing.
             toggleIndex = toggleIndex != 0 ? 0 : 1;            
         }
 
-        targetGraphics.sprite = spriteState[toggleIndex].highlightedSprite;
+        targetGraphics.sprite = isPointerInside ? spriteState[toggleIndex].highlightedSprite : spriteState[toggleIndex].disabledSprite;
     }
     #endregion
 

@@ -173,6 +173,13 @@ public class NarrationTests {
 
         button.OnChangeToggle(7);
         Assert.Same(button.spriteState[0].disabledSprite, image.sprite);
+
+        // Pressed, dragged off and released outside: no click, so the state stays.
+        button.OnPointerEnter(pointer);
+        button.OnPointerDown(pointer);
+        button.OnPointerExit(pointer);
+        button.OnPointerUp(pointer);
+        Assert.Same(button.spriteState[0].disabledSprite, image.sprite);
     }
 
     [Fact]
