@@ -63,6 +63,7 @@ public class GameControllerUI : MonoBehaviour {
     interactOrbitals.SetActive(true);
     explorePeriodicTable.SetActive(false);
     electronConfigurationHint.SetActive(false);
+    isHintShown = false;
 
     // Electron counts are read from the arrow texts, so MaxElectronsInEachShell must already have
     // run for the chosen element.

@@ -171,6 +171,7 @@ public class NarrationManager : MonoBehaviour
             UnityWebRequest www = UnityWebRequest.Get(filePath);
             yield return www.SendWebRequest();
             dataAsJson = www.downloadHandler.text;
+            www.Dispose();
         }
         else dataAsJson = File.ReadAllText(filePath);
         NarrationData loadedData = JsonUtility.FromJson<NarrationData>(dataAsJson);

@@ -54,6 +54,7 @@ public class PeriodDataReader : MonoBehaviour {
       UnityWebRequest webRequest = UnityWebRequest.Get(filePath);
       yield return webRequest.SendWebRequest();
       dataAsJson = webRequest.downloadHandler.text;
+      webRequest.Dispose();
     }
     else {
       dataAsJson = File.ReadAllText(filePath);

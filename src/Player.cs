@@ -63,7 +63,7 @@ public class Player : MonoBehaviour {
             transform.RotateAround(centerObject.position, new Vector3(0, -1, 0), touchPadPos.x * Time.deltaTime * rotatioSpeed);
         }
 
-        if (OVRInput.Get(OVRInput.Button.Two) || Input.GetKeyDown(KeyCode.X)) {
+        if (OVRInput.GetDown(OVRInput.Button.Two) || Input.GetKeyDown(KeyCode.X)) {
             OVRManager.PlatformUIConfirmQuit();           
         }
     }

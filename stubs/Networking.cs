@@ -8,7 +8,7 @@ namespace UnityEngine.Networking {
         public string text { get; internal set; }
     }
 
-    public class UnityWebRequest {
+    public class UnityWebRequest : IDisposable {
         private readonly string url;
 
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
@@ -23,5 +23,7 @@ namespace UnityEngine.Networking {
             downloadHandler.text = File.ReadAllText(new Uri(url).LocalPath);
             return new AsyncOperation();
         }
+
+        public void Dispose() { }
     }
 }

@@ -11,7 +11,6 @@ public static class OVRInput {
     private static HashSet<Button> pressed = new HashSet<Button>(), down = new HashSet<Button>(), up = new HashSet<Button>();
     private static readonly Dictionary<Axis2D, Vector2> axes = new Dictionary<Axis2D, Vector2>();
 
-    public static bool Get(Button button, Controller controller = Controller.Active) => down.Contains(button);
     public static bool GetDown(Button button, Controller controller = Controller.Active) => down.Contains(button);
     public static bool GetUp(Button button, Controller controller = Controller.Active) => up.Contains(button);
     public static Vector2 Get(Axis2D axis, Controller controller = Controller.Active) => axes.TryGetValue(axis, out Vector2 v) ? v : Vector2.zero;
