@@ -21,15 +21,13 @@ public class AdvancedMerge : MonoBehaviour {
   /// </summary>
   public void CombineGameObjects() {
     for (int i = 0; i < noOfRaw; i++) {
-      for (int j = 0; j < noOfColumn;) {
+      for (int j = 0; j < noOfColumn; j++) {
         Vector3 _pos = new Vector3(i, 0, j);
 
         // CreatePrimitive adds the cell's one sphere to the scene.
         GameObject gold = GameObject.CreatePrimitive(PrimitiveType.Sphere);
         gold.transform.position = _pos;
         gold.transform.SetParent(transform);
-
-        j++;
       }
     }
   }

@@ -17,8 +17,8 @@ public class CanavasConfig : MonoBehaviour
         }
 
         lp = FindObjectOfType<LaserPointer>();
-        // Casting to bool uses Unity's null check, which also treats destroyed objects as missing.
-        if (!(bool)lp)
+        // Unity's null check also treats destroyed objects as missing.
+        if (!lp)
         {
             Debug.LogError(
                 "Debug UI requires use of a LaserPointer and will not function without it. Add one to your scene, or assign the UIHelpers prefab to the DebugUIBuilder in the inspector.");

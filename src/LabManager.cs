@@ -22,7 +22,7 @@ public class LabManager : MonoBehaviour
 
     public void ShowNarration()
     {
-        Singleton<SequenceMgr>.instance.OnNextSequence();
+        SequenceMgr.instance.OnNextSequence();
     }
     
     

@@ -85,6 +85,6 @@ public class Logo : MonoBehaviour
     IEnumerator nextSceneLoad()
     {
         yield return new WaitForSeconds(1.0f);
-        Singleton<SequenceMgr>.instance.OnNextSequence();
+        SequenceMgr.instance.OnNextSequence();
     }
 }

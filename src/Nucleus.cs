@@ -32,22 +32,20 @@ public class Nucleus : MonoBehaviour
         if (previousCount != activeCount)
         {
             if (activeCount < 5)
-                outSphere.transform.localScale = outSphereSizes[0];
+                outSphere.localScale = outSphereSizes[0];
             else if (activeCount < 10)
-                outSphere.transform.localScale = outSphereSizes[1];
+                outSphere.localScale = outSphereSizes[1];
             else if (activeCount < 20)
-                outSphere.transform.localScale = outSphereSizes[2];
+                outSphere.localScale = outSphereSizes[2];
             else if (activeCount <= 40)
-                outSphere.transform.localScale = outSphereSizes[3];
+                outSphere.localScale = outSphereSizes[3];
         }
 
         previousCount = activeCount;
     }
 
-    void Attract(Rigidbody objToAttract)
+    void Attract(Rigidbody rb)
     {
-        Rigidbody rb = objToAttract;
-
         // Kinematic bodies ignore forces, so they are skipped.
         if (rb.isKinematic) return;
 

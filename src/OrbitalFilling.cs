@@ -29,7 +29,7 @@ public class OrbitalFilling : MonoBehaviour {
 
     ObjectClickable[] objectsClickable = FindObjectsOfType<ObjectClickable>();
     foreach (ObjectClickable obj in objectsClickable) {
-      obj.GetComponent<ObjectClickable>().ResetOrbitals();
+      obj.ResetOrbitals();
     }
   }
 
@@ -53,7 +53,7 @@ public class OrbitalFilling : MonoBehaviour {
     clone.GetComponent<BoxCollider>().enabled = false;
 
     if (clone.transform.childCount > 2) {
-      clone.transform.GetChild(2).gameObject.SetActive(true); ;
+      clone.transform.GetChild(2).gameObject.SetActive(true);
     }
 
     instObj.Add(clone);
@@ -68,7 +68,6 @@ public class OrbitalFilling : MonoBehaviour {
     if (prevObj != null) {
       scaleObj = prevObj;
     }
-    curObj = _SourceObj;
   }
 
   public void ScaleToMin() {

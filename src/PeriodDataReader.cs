@@ -42,7 +42,7 @@ public class PeriodDataReader : MonoBehaviour {
     StartCoroutine(ReadElementData());
   }
 
-  System.Collections.IEnumerator ReadElementData() {
+  IEnumerator ReadElementData() {
     // On platforms where streaming assets sit behind a URL it must be fetched with a web request,
     // not read from disk.
     string filePath = Path.Combine(Application.streamingAssetsPath + "/", fileName);

@@ -70,8 +70,7 @@ public class Shooting : MonoBehaviour {
     }
     public void Shooter(Transform _target)
     {
-        GameObject target = _target.gameObject;
-        TargetObj = target;
+        TargetObj = _target.gameObject;
         Debug.Log("shootCount" + shootCount);
         if (isLoaded)
         {
@@ -117,7 +116,7 @@ public class Shooting : MonoBehaviour {
         OnLoadNextBullet();
 
         // To test set the material to normal
-        FindObjectOfType<LaserPointer>().gameObject.GetComponent<LineRenderer>().material = normMat; ;
+        FindObjectOfType<LaserPointer>().gameObject.GetComponent<LineRenderer>().material = normMat;
         // The target must have an ObjectClickable; TargetObj is the last target passed to Shooter.
         TargetObj.GetComponent<ObjectClickable>().OnCorrectElectronPlaced();
     }
