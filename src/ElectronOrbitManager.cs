@@ -135,17 +135,17 @@ public class ElectronOrbitManager : MonoBehaviour {
     // Each p subshell owns three boxes from i*3; electrons cycle through them, so 4 electrons give
     // "↑↓", "↑", "↑".
     for (int i = 0; i < pOrbitalsVal.Count; i++) {
-      int index = i * 3;
+      int _index = i * 3;
       for (int j = 0; j < int.Parse(pOrbitalsVal[i]); j++) {
-        if (pOrbitals[index].text == "↑") {
-          pOrbitals[index].text = "↑↓";
+        if (pOrbitals[_index].text == "↑") {
+          pOrbitals[_index].text = "↑↓";
         }
         else {
-          pOrbitals[index].text = "↑";
+          pOrbitals[_index].text = "↑";
         }
-        index++;
-        if (index >= ((i + 1) * 3)) {
-          index = i * 3;
+        _index++;
+        if (_index >= ((i + 1) * 3)) {
+          _index = i * 3;
         }
       }
     }

@@ -125,7 +125,7 @@ public class NarrationManager : MonoBehaviour
     }
 
 
-    public Dialog geNextDialog()
+    public Dialog getNextDialog()
     {
         nextDialogIndex = currentDialogIndex + 1;
         Debug.Log(nextDialogIndex + "count:" + narrationDialogs.Count);

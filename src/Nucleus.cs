@@ -20,10 +20,10 @@ public class Nucleus : MonoBehaviour
     void FixedUpdate()
     {
         activeCount = 0;
-        foreach (GameObject tmp in attractor)
+        foreach (GameObject attractorObj in attractor)
         {
-            Attract(tmp.GetComponent<Rigidbody>());
-            if (tmp.GetComponent<Renderer>().enabled)
+            Attract(attractorObj.GetComponent<Rigidbody>());
+            if (attractorObj.GetComponent<Renderer>().enabled)
                 activeCount++;
         }
 

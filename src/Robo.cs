@@ -255,7 +255,7 @@ public class Robo : MonoBehaviour {
     // Call play button
     public void OnNextDialog() {
         isDialogEnd   = false; 
-        Dialog dialog = NarrationManager.Instance.geNextDialog();
+        Dialog dialog = NarrationManager.Instance.getNextDialog();
 
         // If more dialogues available in the list
         if (dialog != null) {

@@ -42,7 +42,7 @@ public class SequenceMgr : Singleton<SequenceMgr> {
 
     // Use this for initialization
     void Start () {
-        CreateSqeuence();
+        CreateSequence();
 	}
 	
 	// Update is called once per frame
@@ -157,7 +157,7 @@ public class SequenceMgr : Singleton<SequenceMgr> {
         }
     }
 
-    void CreateSqeuence() {
+    void CreateSequence() {
         
         // Starts at startScequenceNo on Start; with both at -1 no sequence loads.
         if (selectedSequenceNo != startScequenceNo) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Instance> {
-    public static Instance instance;
+public class Singleton<T> : MonoBehaviour where T : Singleton<T> {
+    public static T instance;
     public bool isPersistant;
     public virtual void Awake() {
 
@@ -9,7 +9,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         if (isPersistant) {
 
             if (instance == null) {
-                instance = this as Instance;
+                instance = this as T;
             }
             else {
                 // Destroys the duplicate object, but DontDestroyOnLoad still runs on it in the
@@ -21,7 +21,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         }
         else {
             // Non-persistent: the most recently woken instance replaces any earlier one.
-            instance = this as Instance;
+            instance = this as T;
         }   
     }
 }

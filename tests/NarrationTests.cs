@@ -21,7 +21,7 @@ public class NarrationTests {
         Assert.Equal("Each box is an element.", manager.narrationDialogs[1].displayMessage);
         Assert.Equal("pt_welcome", manager.getCurrentDialog().audioClip.name);
         Assert.Null(manager.getPreviousDialog());
-        Assert.Equal("pt_elements", manager.geNextDialog().audioClip.name);
+        Assert.Equal("pt_elements", manager.getNextDialog().audioClip.name);
         Assert.Equal("pt_choose", manager.getDialogWithName("pt_choose").audioClip.name);
         Assert.Equal("pt_choose", manager.getCurrentAudioName());
         Assert.Equal("pt_orbitals", manager.getPreviousDialog().audioClip.name);
@@ -38,7 +38,7 @@ public class NarrationTests {
         NarrationManager manager = Narration("PeriodicTable.json");
         manager.SetCurDialogIndex(6);
 
-        Assert.Null(manager.geNextDialog());
+        Assert.Null(manager.getNextDialog());
         Assert.True(manager.isDialogEnded());
         Assert.Equal("pt_general", manager.getCurrentAudioName());
         Assert.NotNull(manager.getPreviousDialog());
